@@ -32,7 +32,7 @@ internal static class OfflineServer
         {
             db.FileGroups.Add(new FileGroup(db, "PRIMARY"));
             db.FileGroups.Add(new FileGroup(db, "ARCHIVE"));
-            Table authors = Table(db, "Authors");
+            Table(db, "Authors");
             Table books = Table(db, "Books");
             books.Columns.Add(new Column(books, "AuthorId", DataType.Int));
             books.Columns.Add(new Column(books, "Title", DataType.NVarChar(200)));
