@@ -1,5 +1,5 @@
 internal partial class Module1 {
-    internal static unsafe DotNetNS.IPBValue** CopyPointerRange(DotNetNS.IPBValue** _First, DotNetNS.IPBValue** _Last, DotNetNS.IPBValue** _Dest, std.cn* allocator, DotNetNS.IPBValue** destinationHint, std._Scalar_ptr_iterator_tag iteratorTag) {
+    internal static unsafe DotNetNS.IPBValue** CopyPointerRange(DotNetNS.IPBValue** _First, DotNetNS.IPBValue** _Last, DotNetNS.IPBValue** _Dest, std.allocator* allocator, DotNetNS.IPBValue** destinationHint, std._Scalar_ptr_iterator_tag iteratorTag) {
         // The byte distance is turned into a count of 4-byte pointers and back into bytes. With
         // 4-byte pointers, a 12-byte range gives 3 elements and 12 bytes copied. The result points
         // just past the last element written at the destination, so it can serve as the next write
@@ -74,26 +74,26 @@ internal partial class Module1 {
         return result;
     }
     /// <summary>
-    /// The list is copied into the slot at offset 50 through aaf. Rows and columns at 24 and 28 are
-    /// not written here, so they keep whatever they held before.
+    /// The list is copied into the slot at offset 50 through CopyList. Rows and columns at 24 and
+    /// 28 are not written here, so they keep whatever they held before.
     /// </summary>
-    internal static unsafe void SetShortVector(DotNetNS.CPBValue* s, std.fl* vctValue, int bIsRef) {
+    internal static unsafe void SetShortVector(DotNetNS.CPBValue* s, std.vector<short>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 1;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aaf((std.fl*)((byte*)s + 50), vctValue);
+        CopyList((std.vector<short>*)((byte*)s + 50), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
     /// <summary>
     /// Hands back a pointer to the list stored inside the record rather than a copy. Changes made
     /// through it alter the stored value.
     /// </summary>
-    internal static unsafe int GetShortVector(DotNetNS.CPBValue* s, std.fl** ppValue) {
+    internal static unsafe int GetShortVector(DotNetNS.CPBValue* s, std.vector<short>** ppValue) {
         int result;
         result = 0;
         if (1 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fl*)((byte*)s + 50);
+            *ppValue = (std.vector<short>*)((byte*)s + 50);
             result = 1;
         }
         return result;
@@ -103,14 +103,14 @@ internal partial class Module1 {
     /// ties them to the list length; a 2 by 3 table corresponds to six elements. Offset 12 is not
     /// written here, unlike the single-value and list setters, which set it to 0.
     /// </summary>
-    internal static unsafe void SetShortMatrix(DotNetNS.CPBValue* s, std.fl* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetShortMatrix(DotNetNS.CPBValue* s, std.vector<short>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 1;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aaf((std.fl*)((byte*)s + 50), vctValue);
+        CopyList((std.vector<short>*)((byte*)s + 50), vctValue);
     }
     internal static unsafe void SetUShort(DotNetNS.CPBValue* s, ushort unValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 9;
@@ -128,31 +128,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetUShortVector(DotNetNS.CPBValue* s, std.fm* vctValue, int bIsRef) {
+    internal static unsafe void SetUShortVector(DotNetNS.CPBValue* s, std.vector<ushort>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 9;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aaj((std.fm*)((byte*)s + 68), vctValue);
+        CopyList((std.vector<ushort>*)((byte*)s + 68), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetUShortVector(DotNetNS.CPBValue* s, std.fm** ppValue) {
+    internal static unsafe int GetUShortVector(DotNetNS.CPBValue* s, std.vector<ushort>** ppValue) {
         int result;
         result = 0;
         if (9 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fm*)((byte*)s + 68);
+            *ppValue = (std.vector<ushort>*)((byte*)s + 68);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetUShortMatrix(DotNetNS.CPBValue* s, std.fm* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetUShortMatrix(DotNetNS.CPBValue* s, std.vector<ushort>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 9;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aaj((std.fm*)((byte*)s + 68), vctValue);
+        CopyList((std.vector<ushort>*)((byte*)s + 68), vctValue);
     }
     internal static unsafe void SetInt(DotNetNS.CPBValue* s, int nValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 2;
@@ -172,31 +172,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetIntVector(DotNetNS.CPBValue* s, std.fn* vctValue, int bIsRef) {
+    internal static unsafe void SetIntVector(DotNetNS.CPBValue* s, std.vector<int>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 2;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aab((std.fn*)((byte*)s + 88), vctValue);
+        CopyList((std.vector<int>*)((byte*)s + 88), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetIntVector(DotNetNS.CPBValue* s, std.fn** ppValue) {
+    internal static unsafe int GetIntVector(DotNetNS.CPBValue* s, std.vector<int>** ppValue) {
         int result;
         result = 0;
         if (2 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fn*)((byte*)s + 88);
+            *ppValue = (std.vector<int>*)((byte*)s + 88);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetIntMatrix(DotNetNS.CPBValue* s, std.fn* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetIntMatrix(DotNetNS.CPBValue* s, std.vector<int>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 2;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aab((std.fn*)((byte*)s + 88), vctValue);
+        CopyList((std.vector<int>*)((byte*)s + 88), vctValue);
     }
     internal static unsafe void SetUInt(DotNetNS.CPBValue* s, uint unValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 10;
@@ -214,31 +214,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetUIntVector(DotNetNS.CPBValue* s, std.fo* vctValue, int bIsRef) {
+    internal static unsafe void SetUIntVector(DotNetNS.CPBValue* s, std.vector<uint>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 10;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aan((std.fo*)((byte*)s + 108), vctValue);
+        CopyList((std.vector<uint>*)((byte*)s + 108), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetUIntVector(DotNetNS.CPBValue* s, std.fo** ppValue) {
+    internal static unsafe int GetUIntVector(DotNetNS.CPBValue* s, std.vector<uint>** ppValue) {
         int result;
         result = 0;
         if (10 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fo*)((byte*)s + 108);
+            *ppValue = (std.vector<uint>*)((byte*)s + 108);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetUIntMatrix(DotNetNS.CPBValue* s, std.fo* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetUIntMatrix(DotNetNS.CPBValue* s, std.vector<uint>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 10;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aan((std.fo*)((byte*)s + 108), vctValue);
+        CopyList((std.vector<uint>*)((byte*)s + 108), vctValue);
     }
     internal static unsafe void SetInt64(DotNetNS.CPBValue* s, long nValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 20;
@@ -256,31 +256,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetInt64Vector(DotNetNS.CPBValue* s, std.fp* vctValue, int bIsRef) {
+    internal static unsafe void SetInt64Vector(DotNetNS.CPBValue* s, std.vector<long>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 20;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aar((std.fp*)((byte*)s + 132), vctValue);
+        CopyList((std.vector<long>*)((byte*)s + 132), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetInt64Vector(DotNetNS.CPBValue* s, std.fp** ppValue) {
+    internal static unsafe int GetInt64Vector(DotNetNS.CPBValue* s, std.vector<long>** ppValue) {
         int result;
         result = 0;
         if (20 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fp*)((byte*)s + 132);
+            *ppValue = (std.vector<long>*)((byte*)s + 132);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetInt64Matrix(DotNetNS.CPBValue* s, std.fp* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetInt64Matrix(DotNetNS.CPBValue* s, std.vector<long>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 20;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aar((std.fp*)((byte*)s + 132), vctValue);
+        CopyList((std.vector<long>*)((byte*)s + 132), vctValue);
     }
     /// <summary>
     /// Despite the method name, the value is taken and stored as a 32-bit int at offset 148 under
@@ -302,31 +302,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetULongVector(DotNetNS.CPBValue* s, std.fq* vctValue, int bIsRef) {
+    internal static unsafe void SetULongVector(DotNetNS.CPBValue* s, std.vector<int>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 19;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aav((std.fq*)((byte*)s + 152), vctValue);
+        CopyList((std.vector<int>*)((byte*)s + 152), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetULongVector(DotNetNS.CPBValue* s, std.fq** ppValue) {
+    internal static unsafe int GetULongVector(DotNetNS.CPBValue* s, std.vector<int>** ppValue) {
         int result;
         result = 0;
         if (19 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fq*)((byte*)s + 152);
+            *ppValue = (std.vector<int>*)((byte*)s + 152);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetULongMatrix(DotNetNS.CPBValue* s, std.fq* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetULongMatrix(DotNetNS.CPBValue* s, std.vector<int>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 19;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aav((std.fq*)((byte*)s + 152), vctValue);
+        CopyList((std.vector<int>*)((byte*)s + 152), vctValue);
     }
     /// <summary>
     /// A single byte sits at 276 and the byte list begins at 277, so the slots are packed with no
@@ -348,31 +348,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetByteVector(DotNetNS.CPBValue* s, std.fr* vctValue, int bIsRef) {
+    internal static unsafe void SetByteVector(DotNetNS.CPBValue* s, std.vector<byte>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 21;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abl((std.fr*)((byte*)s + 277), vctValue);
+        CopyList((std.vector<byte>*)((byte*)s + 277), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetByteVector(DotNetNS.CPBValue* s, std.fr** ppValue) {
+    internal static unsafe int GetByteVector(DotNetNS.CPBValue* s, std.vector<byte>** ppValue) {
         int result;
         result = 0;
         if (21 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fr*)((byte*)s + 277);
+            *ppValue = (std.vector<byte>*)((byte*)s + 277);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetByteMatrix(DotNetNS.CPBValue* s, std.fr* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetByteMatrix(DotNetNS.CPBValue* s, std.vector<byte>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 21;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abl((std.fr*)((byte*)s + 277), vctValue);
+        CopyList((std.vector<byte>*)((byte*)s + 277), vctValue);
     }
     /// <summary>
     /// The boolean is held as an int at offset 256 and passed through unchanged; it is not reduced
@@ -397,31 +397,31 @@ internal partial class Module1 {
     /// <summary>
     /// Boolean lists share the int-list type, but they are stored at 260 under tag 7, not at 88.
     /// </summary>
-    internal static unsafe void SetBooleanVector(DotNetNS.CPBValue* s, std.fn* vctValue, int bIsRef) {
+    internal static unsafe void SetBooleanVector(DotNetNS.CPBValue* s, std.vector<int>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 7;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aab((std.fn*)((byte*)s + 260), vctValue);
+        CopyList((std.vector<int>*)((byte*)s + 260), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetBooleanVector(DotNetNS.CPBValue* s, std.fn** ppValue) {
+    internal static unsafe int GetBooleanVector(DotNetNS.CPBValue* s, std.vector<int>** ppValue) {
         int result;
         result = 0;
         if (7 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fn*)((byte*)s + 260);
+            *ppValue = (std.vector<int>*)((byte*)s + 260);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetBooleanMatrix(DotNetNS.CPBValue* s, std.fn* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetBooleanMatrix(DotNetNS.CPBValue* s, std.vector<int>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 7;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aab((std.fn*)((byte*)s + 260), vctValue);
+        CopyList((std.vector<int>*)((byte*)s + 260), vctValue);
     }
     /// <summary>
     /// The char slot starts at offset 293, directly after the byte-list slot at 277.
@@ -442,31 +442,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetCharVector(DotNetNS.CPBValue* s, std.fs* vctValue, int bIsRef) {
+    internal static unsafe void SetCharVector(DotNetNS.CPBValue* s, std.vector<char>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 18;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abp((std.fs*)((byte*)s + 295), vctValue);
+        CopyList((std.vector<char>*)((byte*)s + 295), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetCharVector(DotNetNS.CPBValue* s, std.fs** ppValue) {
+    internal static unsafe int GetCharVector(DotNetNS.CPBValue* s, std.vector<char>** ppValue) {
         int result;
         result = 0;
         if (18 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fs*)((byte*)s + 295);
+            *ppValue = (std.vector<char>*)((byte*)s + 295);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetCharMatrix(DotNetNS.CPBValue* s, std.fs* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetCharMatrix(DotNetNS.CPBValue* s, std.vector<char>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 18;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abp((std.fs*)((byte*)s + 295), vctValue);
+        CopyList((std.vector<char>*)((byte*)s + 295), vctValue);
     }
     internal static unsafe void SetString(DotNetNS.CPBValue* s, char* lpValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 6;
@@ -487,16 +487,16 @@ internal partial class Module1 {
             // The length counts characters before the terminator and excludes it. "abc" gives 6
             // bytes between start and end, halved to 3. An empty string gives 0.
             length = (uint)(((byte*)end - (byte*)lpValue) >> 1);
-            sn((std.bk*)((byte*)s + 311), lpValue, length);
+            AssignText((std.wstring*)((byte*)s + 311), lpValue, length);
         }
     }
     internal static unsafe int GetString(DotNetNS.CPBValue* s, char** lpValue) {
         int result;
-        std.bk* str;
+        std.wstring* str;
         char* text;
         result = 0;
         if (6 == *(int*)((byte*)s + 4)) {
-            str = (std.bk*)((byte*)s + 311);
+            str = (std.wstring*)((byte*)s + 311);
             // A capacity of 8 or more at offset 20 means the text lives in a separate buffer whose
             // address is the string's first field. Below 8, the characters are stored inline at
             // the start of the string object. The pointer handed out refers into the record, not a
@@ -512,31 +512,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetStringVector(DotNetNS.CPBValue* s, std.ft* vctValue, int bIsRef) {
+    internal static unsafe void SetStringVector(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 6;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 339), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 339), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetStringVector(DotNetNS.CPBValue* s, std.ft** ppValue) {
+    internal static unsafe int GetStringVector(DotNetNS.CPBValue* s, std.vector<std.wstring>** ppValue) {
         int result;
         result = 0;
         if (6 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.ft*)((byte*)s + 339);
+            *ppValue = (std.vector<std.wstring>*)((byte*)s + 339);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetStringMatrix(DotNetNS.CPBValue* s, std.ft* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetStringMatrix(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 6;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 339), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 339), vctValue);
     }
     internal static unsafe void SetFloat(DotNetNS.CPBValue* s, float fValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 3;
@@ -554,31 +554,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetFloatVector(DotNetNS.CPBValue* s, std.fu* vctValue, int bIsRef) {
+    internal static unsafe void SetFloatVector(DotNetNS.CPBValue* s, std.vector<float>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 3;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        aaz((std.fu*)((byte*)s + 172), vctValue);
+        CopyList((std.vector<float>*)((byte*)s + 172), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetFloatVector(DotNetNS.CPBValue* s, std.fu** ppValue) {
+    internal static unsafe int GetFloatVector(DotNetNS.CPBValue* s, std.vector<float>** ppValue) {
         int result;
         result = 0;
         if (3 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fu*)((byte*)s + 172);
+            *ppValue = (std.vector<float>*)((byte*)s + 172);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetFloatMatrix(DotNetNS.CPBValue* s, std.fu* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetFloatMatrix(DotNetNS.CPBValue* s, std.vector<float>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 3;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        aaz((std.fu*)((byte*)s + 172), vctValue);
+        CopyList((std.vector<float>*)((byte*)s + 172), vctValue);
     }
     internal static unsafe void SetDouble(DotNetNS.CPBValue* s, double dValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 4;
@@ -596,31 +596,31 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe void SetDoubleVector(DotNetNS.CPBValue* s, std.fv* vctValue, int bIsRef) {
+    internal static unsafe void SetDoubleVector(DotNetNS.CPBValue* s, std.vector<double>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 4;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abd((std.fv*)((byte*)s + 196), vctValue);
+        CopyList((std.vector<double>*)((byte*)s + 196), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetDoubleVector(DotNetNS.CPBValue* s, std.fv** ppValue) {
+    internal static unsafe int GetDoubleVector(DotNetNS.CPBValue* s, std.vector<double>** ppValue) {
         int result;
         result = 0;
         if (4 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.fv*)((byte*)s + 196);
+            *ppValue = (std.vector<double>*)((byte*)s + 196);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetDoubleMatrix(DotNetNS.CPBValue* s, std.fv* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetDoubleMatrix(DotNetNS.CPBValue* s, std.vector<double>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 4;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abd((std.fv*)((byte*)s + 196), vctValue);
+        CopyList((std.vector<double>*)((byte*)s + 196), vctValue);
     }
     /// <summary>
     /// Date-time values are kept as text in the slot at 212. Lists and tables of them use the same
@@ -643,15 +643,15 @@ internal partial class Module1 {
         }
         // Character count excluding the terminator, found by the same scan as wcslen.
         length = (uint)(((byte*)end - (byte*)lpValue) >> 1);
-        sn((std.bk*)((byte*)s + 212), lpValue, length);
+        AssignText((std.wstring*)((byte*)s + 212), lpValue, length);
     }
     internal static unsafe int GetDateTime(DotNetNS.CPBValue* s, char** lpValue) {
         int result;
-        std.bk* str;
+        std.wstring* str;
         char* text;
         result = 0;
         if (5 == *(int*)((byte*)s + 4)) {
-            str = (std.bk*)((byte*)s + 212);
+            str = (std.wstring*)((byte*)s + 212);
             // Same inline-or-separate-buffer rule as GetString: capacity of 8 or more at offset 20
             // means the first field holds the buffer address.
             if (*(uint*)((byte*)str + 20) >= 8) {
@@ -669,31 +669,31 @@ internal partial class Module1 {
     /// Shares the string-list type with SetStringVector but uses its own slot at 240, so string and
     /// date-time lists never overwrite each other.
     /// </summary>
-    internal static unsafe void SetDateTimeVector(DotNetNS.CPBValue* s, std.ft* vctValue, int bIsRef) {
+    internal static unsafe void SetDateTimeVector(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 5;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 240), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 240), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetDateTimeVector(DotNetNS.CPBValue* s, std.ft** ppValue) {
+    internal static unsafe int GetDateTimeVector(DotNetNS.CPBValue* s, std.vector<std.wstring>** ppValue) {
         int result;
         result = 0;
         if (5 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.ft*)((byte*)s + 240);
+            *ppValue = (std.vector<std.wstring>*)((byte*)s + 240);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetDateTimeMatrix(DotNetNS.CPBValue* s, std.ft* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetDateTimeMatrix(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 5;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 240), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 240), vctValue);
     }
     internal static unsafe void SetRawString(DotNetNS.CPBValue* s, char* pValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 12;
@@ -710,15 +710,15 @@ internal partial class Module1 {
             } while (*(short*)end != 0);
         }
         length = (uint)(((byte*)end - (byte*)pValue) >> 1);
-        sn((std.bk*)((byte*)s + 399), pValue, length);
+        AssignText((std.wstring*)((byte*)s + 399), pValue, length);
     }
     internal static unsafe int GetRawString(DotNetNS.CPBValue* s, char** pValue) {
         int result;
-        std.bk* str;
+        std.wstring* str;
         char* text;
         result = 0;
         if (12 == *(int*)((byte*)s + 4)) {
-            str = (std.bk*)((byte*)s + 399);
+            str = (std.wstring*)((byte*)s + 399);
             // Same capacity rule as GetString. The pointer returned refers into the record's
             // raw-text slot.
             if (*(uint*)((byte*)str + 20) >= 8) {
@@ -735,31 +735,31 @@ internal partial class Module1 {
     /// <summary>
     /// Raw-text lists use the shared string-list type in their own slot at 427.
     /// </summary>
-    internal static unsafe void SetRawStringVector(DotNetNS.CPBValue* s, std.ft* vctValue, int bIsRef) {
+    internal static unsafe void SetRawStringVector(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 12;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 427), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 427), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetRawStringVector(DotNetNS.CPBValue* s, std.ft** ppValue) {
+    internal static unsafe int GetRawStringVector(DotNetNS.CPBValue* s, std.vector<std.wstring>** ppValue) {
         int result;
         result = 0;
         if (12 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.ft*)((byte*)s + 427);
+            *ppValue = (std.vector<std.wstring>*)((byte*)s + 427);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetRawStringMatrix(DotNetNS.CPBValue* s, std.ft* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetRawStringMatrix(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 12;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 427), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 427), vctValue);
     }
     internal static unsafe void SetUserDef(DotNetNS.CPBValue* s, char* pValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 13;
@@ -776,15 +776,15 @@ internal partial class Module1 {
             } while (*(short*)end != 0);
         }
         length = (uint)(((byte*)end - (byte*)pValue) >> 1);
-        sn((std.bk*)((byte*)s + 443), pValue, length);
+        AssignText((std.wstring*)((byte*)s + 443), pValue, length);
     }
     internal static unsafe int GetUserDef(DotNetNS.CPBValue* s, char** pValue) {
         int result;
-        std.bk* str;
+        std.wstring* str;
         char* text;
         result = 0;
         if (13 == *(int*)((byte*)s + 4)) {
-            str = (std.bk*)((byte*)s + 443);
+            str = (std.wstring*)((byte*)s + 443);
             // Same capacity rule as GetString. The pointer returned refers into the record's
             // user-defined text slot.
             if (*(uint*)((byte*)str + 20) >= 8) {
@@ -801,31 +801,31 @@ internal partial class Module1 {
     /// <summary>
     /// User-defined lists use the shared string-list type in their own slot at 471.
     /// </summary>
-    internal static unsafe void SetUserDefVector(DotNetNS.CPBValue* s, std.ft* vctValue, int bIsRef) {
+    internal static unsafe void SetUserDefVector(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 13;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 12) = 0;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 471), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 471), vctValue);
         *(int*)((byte*)s + 20) = 1;
     }
-    internal static unsafe int GetUserDefVector(DotNetNS.CPBValue* s, std.ft** ppValue) {
+    internal static unsafe int GetUserDefVector(DotNetNS.CPBValue* s, std.vector<std.wstring>** ppValue) {
         int result;
         result = 0;
         if (13 == *(int*)((byte*)s + 4)) {
-            *ppValue = (std.ft*)((byte*)s + 471);
+            *ppValue = (std.vector<std.wstring>*)((byte*)s + 471);
             result = 1;
         }
         return result;
     }
-    internal static unsafe void SetUserDefMatrix(DotNetNS.CPBValue* s, std.ft* vctValue, uint lRows, uint lCols, int bIsRef) {
+    internal static unsafe void SetUserDefMatrix(DotNetNS.CPBValue* s, std.vector<std.wstring>* vctValue, uint lRows, uint lCols, int bIsRef) {
         *(int*)((byte*)s + 4) = 13;
         *(int*)((byte*)s + 8) = bIsRef;
         *(int*)((byte*)s + 20) = 2;
         *(uint*)((byte*)s + 24) = lRows;
         *(uint*)((byte*)s + 28) = lCols;
         *(int*)((byte*)s + 16) = 1;
-        abh((std.ft*)((byte*)s + 471), vctValue);
+        CopyTextList((std.vector<std.wstring>*)((byte*)s + 471), vctValue);
     }
     internal static unsafe void SetUserDefString(DotNetNS.CPBValue* s, char* pValue, int bIsRef) {
         *(int*)((byte*)s + 4) = 14;
@@ -843,6 +843,6 @@ internal partial class Module1 {
             } while (*(short*)end != 0);
         }
         length = (uint)(((byte*)end - (byte*)pValue) >> 1);
-        sn((std.bk*)((byte*)s + 355), pValue, length);
+        AssignText((std.wstring*)((byte*)s + 355), pValue, length);
     }
 }

@@ -38,7 +38,7 @@ internal partial class Module1
     /// inline while the text has no buffer of its own; a buffer it has is reused while the
     /// characters fit, else a new one of length characters and a terminator takes its place.
     /// </summary>
-    internal static unsafe void sn(std.bk* text, char* chars, uint length)
+    internal static unsafe void AssignText(std.wstring* text, char* chars, uint length)
     {
         bool grow = length >= 8 && length > text->capacity;
         char* target = grow ? (char*)Marshal.AllocHGlobal((int)(length + 1) << 1)
@@ -62,18 +62,18 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Makes room in a list for count elements of elementSize bytes. A larger buffer takes over the
-    /// elements that the old one held, and the rest of it is zeroed, so new texts start empty.
+    /// Makes room in a list for count elements. A larger buffer takes over the elements that the
+    /// old one held, and the rest of it is zeroed, so new texts start empty.
     /// </summary>
-    private static unsafe void Reserve(std.fr* list, uint count, uint elementSize)
+    private static unsafe void Reserve<T>(std.vector<T>* list, uint count) where T : unmanaged
     {
         if (list->capacity < count)
         {
-            byte* grown = (byte*)Marshal.AllocHGlobal((int)(count * elementSize));
-            memmove(grown, list->first, list->capacity * elementSize);
-            for (uint i = list->capacity * elementSize; i < count * elementSize; i++)
+            T* grown = (T*)Marshal.AllocHGlobal((int)count * sizeof(T));
+            memmove(grown, list->first, list->capacity * (uint)sizeof(T));
+            for (uint i = list->capacity; i < count; i++)
             {
-                grown[i] = 0;
+                grown[i] = default(T);
             }
             if (list->first != null)
             {
@@ -85,36 +85,25 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// dest gets its own copy of the elements of src. Every list type has the layout of std.fr.
+    /// dest gets its own copy of the elements of src.
     /// </summary>
-    private static unsafe void CopyList(std.fr* dest, std.fr* src, uint elementSize)
+    internal static unsafe void CopyList<T>(std.vector<T>* dest, std.vector<T>* src) where T : unmanaged
     {
-        Reserve(dest, src->count, elementSize);
-        memmove(dest->first, src->first, src->count * elementSize);
+        Reserve(dest, src->count);
+        memmove(dest->first, src->first, src->count * (uint)sizeof(T));
         dest->count = src->count;
     }
-
-    internal static unsafe void aaf(std.fl* dest, std.fl* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(short)); }
-    internal static unsafe void aaj(std.fm* dest, std.fm* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(ushort)); }
-    internal static unsafe void aab(std.fn* dest, std.fn* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(int)); }
-    internal static unsafe void aan(std.fo* dest, std.fo* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(uint)); }
-    internal static unsafe void aar(std.fp* dest, std.fp* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(long)); }
-    internal static unsafe void aav(std.fq* dest, std.fq* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(int)); }
-    internal static unsafe void abl(std.fr* dest, std.fr* src) { CopyList(dest, src, sizeof(byte)); }
-    internal static unsafe void abp(std.fs* dest, std.fs* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(char)); }
-    internal static unsafe void aaz(std.fu* dest, std.fu* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(float)); }
-    internal static unsafe void abd(std.fv* dest, std.fv* src) { CopyList((std.fr*)dest, (std.fr*)src, sizeof(double)); }
 
     /// <summary>
     /// dest gets its own copy of each text of src.
     /// </summary>
-    internal static unsafe void abh(std.ft* dest, std.ft* src)
+    internal static unsafe void CopyTextList(std.vector<std.wstring>* dest, std.vector<std.wstring>* src)
     {
-        Reserve((std.fr*)dest, src->count, (uint)sizeof(std.bk));
+        Reserve(dest, src->count);
         for (uint i = 0; i < src->count; i++)
         {
-            std.bk* from = src->first + i;
-            sn(dest->first + i, from->capacity >= 8 ? from->buffer : from->chars, from->length);
+            std.wstring* from = src->first + i;
+            AssignText(dest->first + i, from->capacity >= 8 ? from->buffer : from->chars, from->length);
         }
         dest->count = src->count;
     }

@@ -2,7 +2,7 @@ using Xunit;
 
 public unsafe class Module1Tests
 {
-    private static string Text(std.bk* text)
+    private static string Text(std.wstring* text)
     {
         return new string(text->capacity >= 8 ? text->buffer : text->chars);
     }
@@ -39,8 +39,8 @@ public unsafe class Module1Tests
         fixed (short* ps = shorts)
         fixed (ushort* pus = ushorts)
         {
-            std.fl shortList = new std.fl { first = ps, count = 3, capacity = 3 };
-            std.fm ushortList = new std.fm { first = pus, count = 2, capacity = 2 };
+            std.vector<short> shortList = new std.vector<short> { first = ps, count = 3, capacity = 3 };
+            std.vector<ushort> ushortList = new std.vector<ushort> { first = pus, count = 2, capacity = 2 };
             Module1.SetShortVector(s, &shortList, 0);
             Module1.SetUShortVector(s, &ushortList, 0);
         }
@@ -57,13 +57,13 @@ public unsafe class Module1Tests
         int[] values = { 7, 8, 9 };
         fixed (int* p = values)
         {
-            std.fn list = new std.fn { first = p, count = 3, capacity = 3 };
+            std.vector<int> list = new std.vector<int> { first = p, count = 3, capacity = 3 };
             Module1.SetIntVector(s, &list, 0);
         }
         values[0] = 99;
-        std.fn* stored;
+        std.vector<int>* stored;
         Assert.Equal(1, Module1.GetIntVector(s, &stored));
-        Assert.True(stored == (std.fn*)((byte*)s + 88));
+        Assert.True(stored == (std.vector<int>*)((byte*)s + 88));
         Assert.Equal(3u, stored->count);
         Assert.Equal(new[] { 7, 8, 9 }, new[] { stored->first[0], stored->first[1], stored->first[2] });
     }
@@ -76,11 +76,11 @@ public unsafe class Module1Tests
         double[] values = { 1, 2, 3, 4, 5, 6 };
         fixed (double* p = values)
         {
-            std.fv list = new std.fv { first = p, count = 6, capacity = 6 };
+            std.vector<double> list = new std.vector<double> { first = p, count = 6, capacity = 6 };
             Module1.SetDoubleMatrix(s, &list, 2, 3, 0);
         }
         Assert.Equal(new[] { 1, 2, 2, 3 }, new[] { *(int*)((byte*)s + 16), *(int*)((byte*)s + 20), *(int*)((byte*)s + 24), *(int*)((byte*)s + 28) });
-        std.fv* stored;
+        std.vector<double>* stored;
         Assert.Equal(1, Module1.GetDoubleVector(s, &stored));
         Assert.Equal(6u, stored->count);
         Assert.Equal(6.0, stored->first[5]);
@@ -131,18 +131,18 @@ public unsafe class Module1Tests
         DotNetNS.CPBValue record = default;
         DotNetNS.CPBValue* s = &record;
         string[] values = { "one", "a second, longer text", "" };
-        std.bk* texts = stackalloc std.bk[3];
+        std.wstring* texts = stackalloc std.wstring[3];
         for (int i = 0; i < 3; i++)
         {
             texts[i] = default;
             fixed (char* chars = values[i])
             {
-                Module1.sn(texts + i, chars, (uint)values[i].Length);
+                Module1.AssignText(texts + i, chars, (uint)values[i].Length);
             }
         }
-        std.ft list = new std.ft { first = texts, count = 3, capacity = 3 };
+        std.vector<std.wstring> list = new std.vector<std.wstring> { first = texts, count = 3, capacity = 3 };
         Module1.SetStringVector(s, &list, 0);
-        std.ft* stored;
+        std.vector<std.wstring>* stored;
         Assert.Equal(1, Module1.GetStringVector(s, &stored));
         Assert.Equal(3u, stored->count);
         Assert.True(stored->first != texts);
