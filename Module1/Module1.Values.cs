@@ -1,50 +1,50 @@
 internal partial class Module1 {
-    internal static unsafe DotNetNS.IPBValue** CopyPointerRange(DotNetNS.IPBValue** _First, DotNetNS.IPBValue** _Last, DotNetNS.IPBValue** _Dest, std.allocator* allocator, DotNetNS.IPBValue** destinationHint, std._Scalar_ptr_iterator_tag iteratorTag) {
+    internal static unsafe DotNetNS.IPBValue** CopyPointerRange(DotNetNS.IPBValue** first, DotNetNS.IPBValue** last, DotNetNS.IPBValue** dest, std.allocator* allocator, DotNetNS.IPBValue** destinationHint, std._Scalar_ptr_iterator_tag iteratorTag) {
         // The byte distance is turned into a count of 4-byte pointers and back into bytes. With
         // 4-byte pointers, a 12-byte range gives 3 elements and 12 bytes copied. The result points
         // just past the last element written at the destination, so it can serve as the next write
         // position.
-        uint size = (uint)((((byte*)_Last - (byte*)_First) >> 2) * 4);
-        return (DotNetNS.IPBValue**)((byte*)memmove(_Dest, _First, size) + size);
+        uint size = (uint)((((byte*)last - (byte*)first) >> 2) * 4);
+        return (DotNetNS.IPBValue**)((byte*)memmove(dest, first, size) + size);
     }
     /// <summary>
-    /// _N counts characters, and the shift doubles it to bytes, so 5 characters move 10 bytes.
+    /// count is in characters, and the shift doubles it to bytes, so 5 characters move 10 bytes.
     /// memmove keeps overlapping source and destination ranges correct.
     /// </summary>
-    internal static unsafe char* wmemmove(char* _S1, char* _S2, uint _N) {
-        return (char*)memmove(_S1, _S2, _N << 1);
+    internal static unsafe char* wmemmove(char* dest, char* src, uint count) {
+        return (char*)memmove(dest, src, count << 1);
     }
     /// <summary>
     /// Counts 2-byte units before the first zero unit, so the input must be zero-terminated. For
     /// "abc" the scan stops 6 bytes on and the result is 3.
     /// </summary>
-    internal static unsafe uint wcslen(char* _First) {
+    internal static unsafe uint wcslen(char* first) {
         char* end;
-        end = _First;
+        end = first;
         // An empty string returns 0 without entering the loop.
-        if (*(short*)_First != 0) {
+        if (*(short*)first != 0) {
             do {
                 end = (char*)((byte*)end + 2);
             } while (*(short*)end != 0);
         }
-        return (uint)(((byte*)end - (byte*)_First) >> 1);
+        return (uint)(((byte*)end - (byte*)first) >> 1);
     }
-    internal static unsafe char* wmemset(char* _First, uint _Count, char _Ch) {
+    internal static unsafe char* wmemset(char* first, uint count, char ch) {
         char* cursor;
         uint remaining;
-        remaining = _Count;
-        cursor = _First;
+        remaining = count;
+        cursor = first;
         // The do-while body always runs at least once, so this guard keeps a count of 0 from
         // writing anything.
-        if (_Count > 0) {
+        if (count > 0) {
             do {
-                *cursor = _Ch;
+                *cursor = ch;
                 cursor = (char*)((byte*)cursor + 2);
                 remaining = remaining - 1;
             } while (remaining > 0);
         }
         // Returns the start of the buffer, not the end of the filled range.
-        return _First;
+        return first;
     }
     /// <summary>
     /// Record layout as written by these setters: offset 4 holds the type tag and offset 8 the
