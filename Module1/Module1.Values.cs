@@ -22,12 +22,12 @@ internal partial class Module1 {
         char* end;
         end = first;
         // An empty string returns 0 without entering the loop.
-        if (*(short*)first != 0) {
+        if (*first != '\0') {
             do {
-                end = (char*)((byte*)end + 2);
-            } while (*(short*)end != 0);
+                end++;
+            } while (*end != '\0');
         }
-        return (uint)(((byte*)end - (byte*)first) >> 1);
+        return (uint)(end - first);
     }
     internal static unsafe char* wmemset(char* first, uint count, char ch) {
         char* cursor;
@@ -39,8 +39,8 @@ internal partial class Module1 {
         if (count > 0) {
             do {
                 *cursor = ch;
-                cursor = (char*)((byte*)cursor + 2);
-                remaining = remaining - 1;
+                cursor++;
+                remaining--;
             } while (remaining > 0);
         }
         // Returns the start of the buffer, not the end of the filled range.
@@ -437,7 +437,7 @@ internal partial class Module1 {
         int result;
         result = 0;
         if (18 == *(int*)((byte*)s + 4)) {
-            *(ushort*)pValue = *(ushort*)((byte*)s + 293);
+            *pValue = *(char*)((byte*)s + 293);
             result = 1;
         }
         return result;
@@ -479,14 +479,14 @@ internal partial class Module1 {
             char* end;
             uint length;
             end = lpValue;
-            if (*(short*)lpValue != 0) {
+            if (*lpValue != '\0') {
                 do {
-                    end = (char*)((byte*)end + 2);
-                } while (*(short*)end != 0);
+                    end++;
+                } while (*end != '\0');
             }
             // The length counts characters before the terminator and excludes it. "abc" gives 6
             // bytes between start and end, halved to 3. An empty string gives 0.
-            length = (uint)(((byte*)end - (byte*)lpValue) >> 1);
+            length = (uint)(end - lpValue);
             AssignText((std.wstring*)((byte*)s + 311), lpValue, length);
         }
     }
@@ -501,11 +501,11 @@ internal partial class Module1 {
             // address is the string's first field. Below 8, the characters are stored inline at
             // the start of the string object. The pointer handed out refers into the record, not a
             // copy, and stays valid only while that string is left unchanged.
-            if (*(uint*)((byte*)str + 20) >= 8) {
-                text = *(char**)str;
+            if (str->capacity >= 8) {
+                text = str->buffer;
             }
             else {
-                text = (char*)str;
+                text = str->chars;
             }
             *lpValue = text;
             result = 1;
@@ -636,13 +636,13 @@ internal partial class Module1 {
         char* end;
         uint length;
         end = lpValue;
-        if (*(short*)lpValue != 0) {
+        if (*lpValue != '\0') {
             do {
-                end = (char*)((byte*)end + 2);
-            } while (*(short*)end != 0);
+                end++;
+            } while (*end != '\0');
         }
         // Character count excluding the terminator, found by the same scan as wcslen.
-        length = (uint)(((byte*)end - (byte*)lpValue) >> 1);
+        length = (uint)(end - lpValue);
         AssignText((std.wstring*)((byte*)s + 212), lpValue, length);
     }
     internal static unsafe int GetDateTime(DotNetNS.CPBValue* s, char** lpValue) {
@@ -654,11 +654,11 @@ internal partial class Module1 {
             str = (std.wstring*)((byte*)s + 212);
             // Same inline-or-separate-buffer rule as GetString: capacity of 8 or more at offset 20
             // means the first field holds the buffer address.
-            if (*(uint*)((byte*)str + 20) >= 8) {
-                text = *(char**)str;
+            if (str->capacity >= 8) {
+                text = str->buffer;
             }
             else {
-                text = (char*)str;
+                text = str->chars;
             }
             *lpValue = text;
             result = 1;
@@ -704,12 +704,12 @@ internal partial class Module1 {
         char* end;
         uint length;
         end = pValue;
-        if (*(short*)pValue != 0) {
+        if (*pValue != '\0') {
             do {
-                end = (char*)((byte*)end + 2);
-            } while (*(short*)end != 0);
+                end++;
+            } while (*end != '\0');
         }
-        length = (uint)(((byte*)end - (byte*)pValue) >> 1);
+        length = (uint)(end - pValue);
         AssignText((std.wstring*)((byte*)s + 399), pValue, length);
     }
     internal static unsafe int GetRawString(DotNetNS.CPBValue* s, char** pValue) {
@@ -721,11 +721,11 @@ internal partial class Module1 {
             str = (std.wstring*)((byte*)s + 399);
             // Same capacity rule as GetString. The pointer returned refers into the record's
             // raw-text slot.
-            if (*(uint*)((byte*)str + 20) >= 8) {
-                text = *(char**)str;
+            if (str->capacity >= 8) {
+                text = str->buffer;
             }
             else {
-                text = (char*)str;
+                text = str->chars;
             }
             *pValue = text;
             result = 1;
@@ -770,12 +770,12 @@ internal partial class Module1 {
         char* end;
         uint length;
         end = pValue;
-        if (*(short*)pValue != 0) {
+        if (*pValue != '\0') {
             do {
-                end = (char*)((byte*)end + 2);
-            } while (*(short*)end != 0);
+                end++;
+            } while (*end != '\0');
         }
-        length = (uint)(((byte*)end - (byte*)pValue) >> 1);
+        length = (uint)(end - pValue);
         AssignText((std.wstring*)((byte*)s + 443), pValue, length);
     }
     internal static unsafe int GetUserDef(DotNetNS.CPBValue* s, char** pValue) {
@@ -787,11 +787,11 @@ internal partial class Module1 {
             str = (std.wstring*)((byte*)s + 443);
             // Same capacity rule as GetString. The pointer returned refers into the record's
             // user-defined text slot.
-            if (*(uint*)((byte*)str + 20) >= 8) {
-                text = *(char**)str;
+            if (str->capacity >= 8) {
+                text = str->buffer;
             }
             else {
-                text = (char*)str;
+                text = str->chars;
             }
             *pValue = text;
             result = 1;
@@ -837,12 +837,12 @@ internal partial class Module1 {
         char* end;
         uint length;
         end = pValue;
-        if (*(short*)pValue != 0) {
+        if (*pValue != '\0') {
             do {
-                end = (char*)((byte*)end + 2);
-            } while (*(short*)end != 0);
+                end++;
+            } while (*end != '\0');
         }
-        length = (uint)(((byte*)end - (byte*)pValue) >> 1);
+        length = (uint)(end - pValue);
         AssignText((std.wstring*)((byte*)s + 355), pValue, length);
     }
 }
